@@ -13,6 +13,8 @@ public class ActionLicenseGUI : ActionItem
 {
     public static string ID { get; set; }
 
+    public override string Id => "ActionLicenseGUI";
+
     private bool CanBeExecuted()
     {
         return true;

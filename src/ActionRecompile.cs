@@ -12,6 +12,8 @@ public class ActionRecompile : ActionItem
 {
     public static string ID { get; set; }
 
+    public override string Id => "ActionRecompile";
+
     private bool CanBeExecuted()
     {
         return true;

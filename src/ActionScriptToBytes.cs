@@ -13,6 +13,8 @@ public class ActionScriptToBytes : ActionItem
 {
     public static string ID { get; set; }
 
+    public override string Id => "ActionScriptToBytes";
+
     private bool CanBeExecuted()
     {
         return true;

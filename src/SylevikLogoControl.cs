@@ -17,6 +17,14 @@ public class SylevikLogoControl : ActionItem
 {
     public static string ID { get; set; }
 
+    public override string Id => "SylevikLogoControl";
+
+    public SylevikLogoControl()
+    {
+        // The tab finds this action by the static ID, so it is published when MEF creates the action.
+        ID = Id;
+    }
+
     private bool CanBeExecuted()
     {
         return true;
