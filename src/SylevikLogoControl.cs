@@ -29,7 +29,7 @@ public class SylevikLogoControl : ActionItem
     {
         return true;
     }
-    const string MANNER_PATH = "SeamPath";
+    const string SEAM_PATH_COMMAND = "SeamPath";
     public override void Execute()
     {
         var python_command_directory = string.Empty;
@@ -38,7 +38,7 @@ public class SylevikLogoControl : ActionItem
             // The application lookup and path handling are wrapped so that a missing script or a
             // bad path ends in a message instead of an exception escaping the ribbon click.
             var app = IoC.Get<IApplication>();
-            python_command_directory = app.GetPythonScriptLocation(MANNER_PATH);
+            python_command_directory = app.GetPythonScriptLocation(SEAM_PATH_COMMAND);
             // Drops the last 11 characters of the script path (assumed to be the script's file
             // name) and puts the version file in its place. For example, "C:\x\abcdefghijk"
             // becomes "C:\x\SylevikRoboticsVersion.txt". A path shorter than 11 characters makes
