@@ -145,24 +145,24 @@ namespace RibbonExtensions
             // The first three entries toggle which joint checks run: speed, acceleration and
             // singularity. The last three choose the reaction when a limit is exceeded: colour
             // highlight, stopping, or output to the message panel.
-            var ScriptCommandTestSpeedJoint = registry.FindItem("ToggleJointSpeedLimitTest");
-            var ScriptCommandTestSpeedJointEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointSpeedLimitTest" };
-            registry.RegisterActionItem(ScriptCommandTestSpeedJoint, ScriptCommandTestSpeedJointEntry);
-            var ScriptCommandTestAccJoint = registry.FindItem("ToggleJointAccelerationLimitTest");
-            var ScriptCommandTestAccJointEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointAccelerationLimitTest" };
-            registry.RegisterActionItem(ScriptCommandTestAccJoint, ScriptCommandTestAccJointEntry);
-            var ScriptCommandTestPassJoint = registry.FindItem("ToggleJointSingularityTest");
-            var ScriptCommandTestPassJointEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointSingularityTest" };
-            registry.RegisterActionItem(ScriptCommandTestPassJoint, ScriptCommandTestPassJointEntry);
-            var ScriptCommandTestColor = registry.FindItem("ToggleColorHighlightOnLimitExceedCommand");
-            var ScriptCommandTestColorEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleColorHighlightOnLimitExceedCommand" };
-            registry.RegisterActionItem(ScriptCommandTestColor, ScriptCommandTestColorEntry);
-            var ScriptCommandTestOutput = registry.FindItem("ToggleStopOnLimitExceedCommand");
-            var ScriptCommandTestOutputEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleStopOnLimitExceedCommand" };
-            registry.RegisterActionItem(ScriptCommandTestOutput, ScriptCommandTestOutputEntry);
-            var ScriptCommandTestMessage = registry.FindItem("ToggleMessagePanelOutputOnLimitExceedCommand");
-            var ScriptCommandTestOutputMessage = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleMessagePanelOutputOnLimitExceedCommand" };
-            registry.RegisterActionItem(ScriptCommandTestMessage, ScriptCommandTestOutputMessage);
+            var speed_limit_test = registry.FindItem("ToggleJointSpeedLimitTest");
+            var speed_limit_test_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointSpeedLimitTest" };
+            registry.RegisterActionItem(speed_limit_test, speed_limit_test_entry);
+            var acceleration_limit_test = registry.FindItem("ToggleJointAccelerationLimitTest");
+            var acceleration_limit_test_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointAccelerationLimitTest" };
+            registry.RegisterActionItem(acceleration_limit_test, acceleration_limit_test_entry);
+            var singularity_test = registry.FindItem("ToggleJointSingularityTest");
+            var singularity_test_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleJointSingularityTest" };
+            registry.RegisterActionItem(singularity_test, singularity_test_entry);
+            var color_highlight_toggle = registry.FindItem("ToggleColorHighlightOnLimitExceedCommand");
+            var color_highlight_toggle_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleColorHighlightOnLimitExceedCommand" };
+            registry.RegisterActionItem(color_highlight_toggle, color_highlight_toggle_entry);
+            var stop_on_limit_toggle = registry.FindItem("ToggleStopOnLimitExceedCommand");
+            var stop_on_limit_toggle_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleStopOnLimitExceedCommand" };
+            registry.RegisterActionItem(stop_on_limit_toggle, stop_on_limit_toggle_entry);
+            var message_output_toggle = registry.FindItem("ToggleMessagePanelOutputOnLimitExceedCommand");
+            var message_output_toggle_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleMessagePanelOutputOnLimitExceedCommand" };
+            registry.RegisterActionItem(message_output_toggle, message_output_toggle_entry);
 
         }
         private void registerCollisionDetection()
@@ -191,12 +191,12 @@ namespace RibbonExtensions
             uxConfiguration.RegisterSite(toolGroupSite);
             var registry = IoC.Get<ICommandRegistry>();
             // Off and On are registered as two separate entries rather than as one toggle.
-            var ScriptCommandTestLockOff = registry.FindItem("ToggleLockPositionsOff");
-            var ScriptCommandTestLockOffEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleLockPositionsOff" };
-            registry.RegisterActionItem(ScriptCommandTestLockOff, ScriptCommandTestLockOffEntry);
-            var ScriptCommandTestLockOn = registry.FindItem("ToggleLockPositionsOn");
-            var ScriptCommandTestLockOnEntry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleLockPositionsOn" };
-            registry.RegisterActionItem(ScriptCommandTestLockOn, ScriptCommandTestLockOnEntry);
+            var lock_positions_off = registry.FindItem("ToggleLockPositionsOff");
+            var lock_positions_off_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleLockPositionsOff" };
+            registry.RegisterActionItem(lock_positions_off, lock_positions_off_entry);
+            var lock_positions_on = registry.FindItem("ToggleLockPositionsOn");
+            var lock_positions_on_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ToggleLockPositionsOn" };
+            registry.RegisterActionItem(lock_positions_on, lock_positions_on_entry);
         }
         private void registerShowGroup()
         {
