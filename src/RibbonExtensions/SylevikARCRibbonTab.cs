@@ -48,7 +48,7 @@ namespace RibbonExtensions
             registerManipulationControls();
             registerVCTools();
             registerImportControl();
-            registerHierachy();
+            registerHierarchy();
             registerJointLimits();
             registerCollisionDetection();
             registerLockPositions();
@@ -120,7 +120,7 @@ namespace RibbonExtensions
             var import_command_entry = new UXSiteSetup { UXSiteIdPath = site_location, EntryId = "ImportCADFiles" };
             registry.RegisterActionItem(import_command, import_command_entry);
         }
-        private void registerHierachy()
+        private void registerHierarchy()
         {
             string site_location = ID + "/VcRibbonHierarchy";
             var toolGroupSite = new UXSiteSetup { UXSiteIdPath = site_location, UXSiteType = UXSiteType.RibbonGroup };
